@@ -1,0 +1,34 @@
+using UnityEngine;
+
+[System.Serializable]
+
+public class AntiRollBar : MonoBehaviour {
+
+	public WheelCollider WheelL;
+	public WheelCollider WheelR;
+	public float AntiRoll = 5000.0f;
+
+ 
+	public virtual void FixedUpdate (){
+	   	WheelHit hit;
+		// Airborne wheels keep travel 1.0, fully extended, and receive no force.
+		float travelL = 1.0f;
+	    float travelR = 1.0f;
+	        bool groundedL = WheelL.GetGroundHit(out hit);
+	        if (groundedL) 
+               travelL = (-WheelL.transform.InverseTransformPoint(hit.point).y - WheelL.radius) / WheelL.suspensionDistance;
+	         
+	       bool groundedR = WheelR.GetGroundHit(out hit);
+	        if (groundedR) 
+	             travelR = (-WheelR.transform.InverseTransformPoint(hit.point).y - WheelR.radius) / WheelR.suspensionDistance;
+	         
+		// Equal and opposite forces push the more compressed side up and the other down, scaled by
+		// AntiRoll.
+		float antiRollForce = (travelL - travelR) * AntiRoll;
+	     
+		if (groundedL)
+			rigidbody.AddForceAtPosition(WheelL.transform.up * -antiRollForce, WheelL.transform.position);
+		if (groundedR)
+			rigidbody.AddForceAtPosition(WheelR.transform.up * antiRollForce, WheelR.transform.position);
+	}
+}
