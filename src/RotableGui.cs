@@ -83,9 +83,9 @@ public class RotableGui : MonoBehaviour {
 			originPoint = new Vector2(Screen.width,Screen.height);
 			break;
 		default: // CenterMiddle
+			originPoint = new Vector2(Screen.width/2,Screen.height/2);
 			break;
 		}
-		// Centre-middle keeps origin (0,0), the same as top-left.
 		pos = originPoint + relativePosition;
 		rect = new Rect(pos.x-size.x*0.5f, pos.y-size.y*0.5f, size.x, size.y);
 		// The pivot is the rect centre, so the texture turns around its own middle.

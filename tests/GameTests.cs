@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -117,6 +118,12 @@ public class GameTests {
 		Assert.Equal ("derecha", Get<RotableGui> ("Volant").trabado);
 		Program.Step ("");
 		Assert.Equal (Mathf.Lerp (-180, 0, 4 * Time.deltaTime), Get<SteeringWheel> ("Volant").angle, 3);
+		RotableGui drawn = Get<RotableGui> ("Volant");
+		drawn.ScreenpointToAlign = AlignmentScreenpoint.CenterMiddle;
+		drawn.UpdateSettings ();
+		Rect rect = (Rect) typeof (RotableGui).GetField ("rect", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (drawn);
+		Assert.Equal (240 + drawn.relativePosition.x, rect.xMin + rect.width / 2, 3);
+		Assert.Equal (160 + drawn.relativePosition.y, rect.yMin + rect.height / 2, 3);
 	}
 
 	[Fact]
