@@ -11,7 +11,7 @@ public class FadeLoog : MonoBehaviour {
 
 	public IEnumerator Start () {
 	
-		LogoRenderer = gameObject.GetComponent<MeshRenderer>() as MeshRenderer;
+		LogoRenderer = gameObject.GetComponent<MeshRenderer>();
 		// Reading .material creates a per-object copy, so only this logo fades.
 		Color startColor = LogoRenderer.material.color;
 		startColor.a = 0;

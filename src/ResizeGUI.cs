@@ -15,7 +15,7 @@ public class ResizeGUI : MonoBehaviour {
 	public virtual void Start () {
 
 		// Zero scale leaves placement to pixelInset alone, which is set in pixels below.
-		transform.localScale = new Vector4 (0, 0, 0, 0);
+		transform.localScale = new Vector3 (0, 0, 0);
 
         imageWidth = (int)guiTexture.pixelInset.width;
         imageHeight = (int)guiTexture.pixelInset.height;

@@ -126,7 +126,7 @@ public class RotableGui : MonoBehaviour {
 		if (steeringWheelScript.mode == "gyro")
 				return;
 
-		GUI.DrawTexture(rect, (Texture)texture);
+		GUI.DrawTexture(rect, texture);
 		GUI.matrix = temp;	
 	}
 }
