@@ -20,9 +20,8 @@ public class BtDirection : MonoBehaviour {
 		valeur = 0;
         
 		// Idle arrows are dimmed to alpha 0.15; any active input raises alpha to 1 below.
-		float alpha = 0.15f;
 		Color nColor = guiTexture.color;
-		nColor.a = alpha;
+		nColor.a = 0.15f;
 		guiTexture.color = nColor;
 
 
@@ -31,9 +30,8 @@ public class BtDirection : MonoBehaviour {
 
 			if(Input.GetKey(KeyCode.RightArrow)) {
 				
-				float alpha1 = 1;
 				Color nColor1 = guiTexture.color;
-				nColor1.a = alpha1;
+				nColor1.a = 1;
 				guiTexture.color = nColor1;
 
 				valeur = 1;
@@ -44,9 +42,8 @@ public class BtDirection : MonoBehaviour {
 
 			if(Input.GetKey(KeyCode.LeftArrow)) {
 				
-				float alpha1 = 1;
 				Color nColor1 = guiTexture.color;
-				nColor1.a = alpha1;
+				nColor1.a = 1;
 				guiTexture.color = nColor1;
 
 				valeur = 1;
@@ -61,9 +58,8 @@ public class BtDirection : MonoBehaviour {
 			for(int i = 0; i<Input.touches.Length; i++) {
 				if(guiTexture.HitTest(Input.touches[i].position)) {
 					
-					float alpha1 = 1;
 					Color nColor1 = guiTexture.color;
-					nColor1.a = alpha1;
+					nColor1.a = 1;
 					guiTexture.color = nColor1;
 
 					valeur = 1;
@@ -75,9 +71,8 @@ public class BtDirection : MonoBehaviour {
 			if(Input.GetMouseButton(0)) {
 				if(guiTexture.HitTest(Input.mousePosition)) {
 					
-					float alpha1 = 1;
 					Color nColor1 = guiTexture.color;
-					nColor1.a = alpha1;
+					nColor1.a = 1;
 					guiTexture.color = nColor1;
 
 					valeur = 1;

@@ -20,9 +20,8 @@ public class Pedal : MonoBehaviour {
 
 		
 		// Idle pedals are dimmed to alpha 0.15 and shown at full alpha while pressed.
-		float alpha = 0.15f;
 		Color nColor = guiTexture.color;
-		nColor.a = alpha;
+		nColor.a = 0.15f;
 		guiTexture.color = nColor;
 
         
@@ -31,9 +30,8 @@ public class Pedal : MonoBehaviour {
 			
 			if(Input.GetKey(KeyCode.UpArrow)) {
 
-				float alpha1 = 1;
 				Color nColor1 = guiTexture.color;
-				nColor1.a = alpha1;
+				nColor1.a = 1;
 				guiTexture.color = nColor1;
 
 				valeur = 1;
@@ -43,9 +41,8 @@ public class Pedal : MonoBehaviour {
 			
 			if(Input.GetKey(KeyCode.Space)) {
 				
-				float alpha2 = 1;
 				Color nColor2 = guiTexture.color;
-				nColor2.a = alpha2;
+				nColor2.a = 1;
 				guiTexture.color = nColor2;
 				
 				valeur = 1;
@@ -59,9 +56,8 @@ public class Pedal : MonoBehaviour {
 			for(int i = 0; i<Input.touches.Length; i++) {
 				if(guiTexture.HitTest(Input.touches[i].position)) {
 					
-					float alpha3 = 1;
 					Color nColor3 = guiTexture.color;
-					nColor3.a = alpha3;
+					nColor3.a = 1;
 					guiTexture.color = nColor3;
 
 					valeur = 1;
@@ -73,9 +69,8 @@ public class Pedal : MonoBehaviour {
 			if(Input.GetMouseButton(0)) {
 				if(guiTexture.HitTest(Input.mousePosition)) {
 					
-					float alpha3 = 1;
 					Color nColor3 = guiTexture.color;
-					nColor3.a = alpha3;
+					nColor3.a = 1;
 					guiTexture.color = nColor3;
 
 					valeur = 1;

@@ -12,9 +12,8 @@ public class PedalFrein : MonoBehaviour {
 		brake = 0;
 
 		// The brake stays faint: alpha 0.2 idle, 0.35 pressed.
-		float alpha = 0.2f;
 		Color nColor = guiTexture.color;
-		nColor.a = alpha;
+		nColor.a = 0.2f;
 		guiTexture.color = nColor;
 
 
@@ -24,9 +23,8 @@ public class PedalFrein : MonoBehaviour {
 			for(int i = 0; i<Input.touches.Length; i++) {
 				if(guiTexture.HitTest(Input.touches[i].position)) {
 					
-					float alpha3 = 0.35f;
 					Color nColor3 = guiTexture.color;
-					nColor3.a = alpha3;
+					nColor3.a = 0.35f;
 					guiTexture.color = nColor3;
 
 					brake = 1;
@@ -39,9 +37,8 @@ public class PedalFrein : MonoBehaviour {
 			if(Input.GetMouseButton(0)) {
 				if(guiTexture.HitTest(Input.mousePosition)) {
 					
-					float alpha3 = 0.35f;
 					Color nColor3 = guiTexture.color;
-					nColor3.a = alpha3;
+					nColor3.a = 0.35f;
 					guiTexture.color = nColor3;
 
 					brake = 1;
@@ -51,9 +48,8 @@ public class PedalFrein : MonoBehaviour {
 			// Space brakes only off mobile, since the keyboard branch sits in the desktop path.
 			if(Input.GetKey(KeyCode.Space)) {
 				
-				float alpha3 = 0.35f;
 				Color nColor3 = guiTexture.color;
-				nColor3.a = alpha3;
+				nColor3.a = 0.35f;
 				guiTexture.color = nColor3;
 				
 				brake = 1;

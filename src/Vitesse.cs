@@ -35,11 +35,10 @@ public class Vitesse : MonoBehaviour {
 	public virtual void  Update (){
 		
 		if(Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android ){
-			int i = 0;
 	        Touch[] touches = Input.touches;
 			// Only a touch that ends over the button counts, so a finger that slides off before
 			// lifting does not change gear.
-			for (i = 0; i < touches.Length; i++) {					
+			for (int i = 0; i < touches.Length; i++) {					
             	if(gTexture.HitTest(touches[i].position)) 
                	if(touches[i].phase == TouchPhase.Ended) {
 					// The same toggle appears in three branches: gear 1 with camera angle 0 for

@@ -25,8 +25,6 @@ public class WheelAlignment : MonoBehaviour {
 
 		RaycastHit hit ;
 
-		hit = default(RaycastHit);
-
 		Vector3 raycastOrigin = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center); // sa position
 
 
@@ -66,7 +64,7 @@ public class WheelAlignment : MonoBehaviour {
 			RotationValue = RotationValue + ( CorrespondingCollider.rpm * 6 ) * Time.deltaTime;				// le calcul pour la rotation des roues
 		}
 		
-		WheelHit CorrespondingGroundHit = new WheelHit();
+		WheelHit CorrespondingGroundHit;
 		CorrespondingCollider.GetGroundHit(out CorrespondingGroundHit);
 		
 		// Each frame with |sidewaysSlip| above 1.5 spawns a new skid effect, and nothing here
