@@ -27,7 +27,7 @@ public class FadeLoog : MonoBehaviour {
 
 	public void fadeLogo(){
 
-		if(LogoRenderer.material.color.a < +1){
+		if(LogoRenderer.material.color.a < 1){
 
 			Color fadeColor = LogoRenderer.material.color;
 			fadeColor.a += 0.01f;

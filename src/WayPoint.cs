@@ -20,7 +20,7 @@ public class WayPoint : MonoBehaviour {
 	        	return next.transform.position ;
 	        }
 	        else{
-	        	return transform.position;;
+	        	return transform.position;
 	        }
 	        
 	    }
