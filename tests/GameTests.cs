@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// One short test a job, through the scenes that example/ builds; the engine's state is shared.
+// Through the scenes that example/ builds; the engine's state is shared, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class GameTests {
